@@ -1,0 +1,9 @@
+public enum GJHNotificationAnchor
+{
+    TopLeft,
+    TopCenter,
+    TopRight,
+    BottomLeft,
+    BottomCenter,
+    BottomRight
+}

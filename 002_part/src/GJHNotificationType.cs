@@ -1,0 +1,5 @@
+public enum GJHNotificationType
+{
+    Simple,
+    WithIcon
+}
