@@ -9,6 +9,10 @@ public class GameCenter : MonoBehaviour
 
 	public virtual void Start () 
 	{
+		if (GameCenter.instance) 
+			UnityEngine.Object.DestroyImmediate(this.gameObject);
+		else
+			GameCenter.instance = this;
 	}
 	
 	public virtual void GameCenterLogin (CompilerGenerated.r onSuccess, CompilerGenerated.r onError )

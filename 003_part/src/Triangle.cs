@@ -35,7 +35,7 @@ public class Triangle : MonoBehaviour
         renderer.material.color = glowColor;
         fadeMinStep = tableManager.fadeMinStep;
 
-        baseVolume = float.Parse (GameMusic.instance.soundVolume) / 70f;
+        baseVolume = UnityScript.Lang.UnityBuiltins.parseFloat (GameMusic.instance.soundVolume) / 70f;
 
         InvokeRepeating ("ShowPointsPopup", 3f, 3f);
     }

@@ -1,0 +1,1 @@
+namespace CompilerGenerated { public delegate void r(); }
