@@ -37,8 +37,6 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp(t, 0, 1);
-
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
 	public struct Quaternion
@@ -126,8 +124,6 @@ namespace UnityEngine
 			return dr * dr + dg * dg + db * db + da * da < 1e-10f;
 		}
 		public static bool operator !=(Color x, Color y) => !(x == y);
-
-		public override string ToString() => $"RGBA({r:0.###}, {g:0.###}, {b:0.###}, {a:0.###})";
 	}
 
 	public static class Mathf

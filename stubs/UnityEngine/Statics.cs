@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) => Engine.Print("Open URL " + url);
 	}
 
-	public enum KeyCode { None, Space, Return, Escape, LeftShift, RightShift, F, P }
+	public enum KeyCode { Space, Escape, LeftShift, RightShift, F, P }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
