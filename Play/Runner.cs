@@ -8,11 +8,8 @@ using UnityEngine;
 
 public class Runner
 {
-	readonly TextWriter output;
-
 	public Runner(TextWriter output)
 	{
-		this.output = output;
 		Engine.Reset();
 		Engine.Out = output;
 		Levels.Register();
@@ -67,7 +64,7 @@ public class Runner
 				Show();
 				return;
 		}
-		output.WriteLine("Can't read: " + line);
+		Engine.Print("Can't read: " + line);
 	}
 
 	// Of the objects with that name, a visible one first.
@@ -78,13 +75,13 @@ public class Runner
 
 	void Show()
 	{
-		output.WriteLine("level " + Application.loadedLevelName);
-		foreach (var button in GUI.buttons) output.WriteLine("button " + button);
-		foreach (var label in GUI.labels) output.WriteLine("label " + Flat(label));
+		Engine.Print("level " + Application.loadedLevelName);
+		foreach (var button in GUI.buttons) Engine.Print("button " + button);
+		foreach (var label in GUI.labels) Engine.Print("label " + Flat(label));
 		foreach (var g in Engine.Live())
 		{
-			if (g.GetComponent<TextMesh>() is TextMesh text && g.renderer is Renderer r && r.enabled) output.WriteLine("text " + g.name + ": " + Flat(text.text));
-			foreach (var source in g.components.OfType<AudioSource>().Where(s => s.isPlaying)) output.WriteLine("playing " + source.playing.name);
+			if (g.GetComponent<TextMesh>() is TextMesh text && g.renderer is Renderer r && r.enabled) Engine.Print("text " + g.name + ": " + Flat(text.text));
+			foreach (var source in g.components.OfType<AudioSource>().Where(s => s.isPlaying)) Engine.Print("playing " + source.playing.name);
 		}
 	}
 }
