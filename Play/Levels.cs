@@ -14,6 +14,7 @@ static class Levels
 		Engine.Levels["Title"] = () =>
 		{
 			Music();
+			Add<FPS>("FPS", V(0, 0, 0));
 			Add<TitleScreen>("TitleScreen", V(0, 0, 0));
 			LoadingScreen();
 		};
@@ -49,7 +50,7 @@ static class Levels
 
 	static void Music()
 	{
-		var music = Add<GameMusic>("Music", V(0, 0, 0), typeof(AudioSource), typeof(FPS));
+		var music = Add<GameMusic>("Music", V(0, 0, 0), typeof(AudioSource));
 		music.songs = new[] { Clip("Song1", 180), Clip("Song2", 180) };
 		music.fadeInMusic = true;
 	}

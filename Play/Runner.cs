@@ -71,6 +71,8 @@ public class Runner
 	static GameObject Named(string name) =>
 		Engine.Live().Where(g => g.name == name).OrderBy(g => g.renderer is Renderer r && !r.enabled).FirstOrDefault();
 
+	static string Number(float value) => value.ToString("0.###", CultureInfo.InvariantCulture);
+
 	static string Flat(string text) => text.Replace("\n", " | ");
 
 	void Show()
@@ -78,10 +80,11 @@ public class Runner
 		Engine.Print("level " + Application.loadedLevelName);
 		foreach (var button in GUI.buttons) Engine.Print("button " + button);
 		foreach (var label in GUI.labels) Engine.Print("label " + Flat(label));
+		if (Screen.fullScreen) Engine.Print("full screen");
 		foreach (var g in Engine.Live())
 		{
 			if (g.GetComponent<TextMesh>() is TextMesh text && g.renderer is Renderer r && r.enabled) Engine.Print("text " + g.name + ": " + Flat(text.text));
-			foreach (var source in g.components.OfType<AudioSource>().Where(s => s.isPlaying)) Engine.Print("playing " + source.playing.name);
+			foreach (var source in g.components.OfType<AudioSource>().Where(s => s.isPlaying)) Engine.Print("playing " + source.playing.name + " volume " + Number(source.volume) + " pitch " + Number(source.pitch));
 		}
 	}
 }

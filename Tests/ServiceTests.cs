@@ -6,7 +6,9 @@ public class ServiceTests : GameTest
 	[Fact]
 	public void MusicFollowsThePlay()
 	{
-		StartTable();
+		const string Playing = @"playing Song\d volume 0\.5 pitch 1\n";
+		Assert.Matches(Playing, Run("wait 3.5\nclick PlayClassic\nwait 5.5\nshow"));
+		Run("press LeftShift\npress RightShift\nwait 0.2\nrelease LeftShift\nrelease RightShift");
 		var music = GameMusic.instance;
 		Run("hit Bumper");
 		Assert.Equal(1.1f, music.volumeModifier, 3);
@@ -17,10 +19,11 @@ public class ServiceTests : GameTest
 		Assert.Equal(0, music.audio.pitch);
 		Run("wait 3");
 		Assert.Equal(1, music.audio.pitch);
-		bool fullScreen = Screen.fullScreen;
-		Run("press F\nwait 0.1\nrelease F");
-		Assert.NotEqual(fullScreen, Screen.fullScreen);
-		Assert.Contains("label FPS: 60", Show());
+		Run("press Escape\nwait 0.1\nrelease Escape\nclick Exit\nwait 5.5\npress F\nwait 0.1\nrelease F");
+		var shown = Show();
+		Assert.Matches(Playing, shown);
+		Assert.Contains("full screen", shown);
+		Assert.Contains("label FPS: 60", shown);
 	}
 
 	[Fact]

@@ -192,7 +192,7 @@ namespace UnityEngine
 			Levels[level]();
 		}
 
-		// A fresh run: an empty scene, no routines, keys or sign-in, and the settings read again.
+		// A fresh run: an empty scene, no routines, keys, full screen or sign-in, and the settings read again.
 		public static void Reset()
 		{
 			foreach (var g in objects.ToArray()) Kill(g);
@@ -200,6 +200,7 @@ namespace UnityEngine
 			routines.Clear();
 			nextLevel = null;
 			Time.timeScale = 1;
+			Screen.fullScreen = false;
 			Input.held.Clear();
 			PlayerPrefs.values = null;
 			Social.localUser.authenticated = false;
