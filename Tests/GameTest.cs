@@ -29,6 +29,9 @@ public abstract class GameTest : IDisposable
 
 	protected string Show() => Run("show");
 
+	// Makes the ball live, as a paddle hit does, then sends it into the bottom bound.
+	protected const string LoseBall = "hit LeftPaddle\nhit BottomBound";
+
 	protected string Printed => output.ToString();
 
 	// Loads a table and skips its flyby with a key; a CPU player (the default) starts at once.

@@ -15,7 +15,7 @@ public class ServiceTests : GameTest
 		music.fadeOutMusic = true;
 		Run("wait 9");
 		Assert.Equal(0.25f, music.volumeModifier);
-		Run("hit LeftPaddle\nhit BottomBound\nwait 1.5");
+		Run(LoseBall + "\nwait 1.5");
 		Assert.Equal(0, music.audio.pitch);
 		Run("wait 3");
 		Assert.Equal(1, music.audio.pitch);

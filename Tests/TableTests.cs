@@ -4,9 +4,6 @@ using Xunit;
 
 public class TableTests : GameTest
 {
-	// Makes the ball live, as a paddle hit does, then sends it into the bottom bound.
-	const string LoseBall = "hit LeftPaddle\nhit BottomBound";
-
 	[Fact]
 	public void SkipIntroAndReadyUpStartTheGame()
 	{
