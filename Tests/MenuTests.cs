@@ -94,5 +94,6 @@ public class MenuTests : GameTest
 		Assert.True(TableManager.instance.tablePalette[2] == colors[7]);
 		Assert.False(TableManager.instance.players[0].isAI);
 		Assert.True(TableManager.instance.players[1].isAI);
+		Assert.Equal(50000, TableManager.instance.scoreLimit);
 	}
 }

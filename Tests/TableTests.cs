@@ -151,6 +151,7 @@ public class TableTests : GameTest
 		Run("click Restart");
 		Assert.False(table.isPaused);
 		Assert.Equal(0, Score);
+		Assert.Contains("playing Triangle volume 0.071", Run("spin Triangle 200\nwait 0.1\nshow"));
 		Assert.Contains("Level Menu", Run("click GoToMenu\nwait 2.1"));
 	}
 

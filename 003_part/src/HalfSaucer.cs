@@ -132,13 +132,17 @@ public class HalfSaucer : MonoBehaviour
     {
       int angle3 = 0;
       Quaternion ang3 = fullSaucer1.rotation;
-      ang3.y = angle3;
+      Vector3 euler3 = ang3.eulerAngles;
+      euler3.y = angle3;
+      ang3.eulerAngles = euler3;
       fullSaucer1.rotation = ang3;
       fullSaucer1.renderer.material.color = Color.black;
 
       int angle4 = 180;
       Quaternion ang4 = fullSaucer2.rotation;
-      ang4.y = angle4;
+      Vector3 euler4 = ang4.eulerAngles;
+      euler4.y = angle4;
+      ang4.eulerAngles = euler4;
       fullSaucer2.rotation = ang4;
       fullSaucer2.renderer.material.color = Color.black;
     }

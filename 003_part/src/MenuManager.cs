@@ -20,7 +20,7 @@ public class MenuManager : MonoBehaviour
   public bool player1Human = true;
   public bool player2Human = true;
 
-  public int scoreLimit = 500000;
+  public int scoreLimit = 50000;
   public int numberOfBalls = 3;
 
   public bool randomizeTable;
@@ -58,7 +58,7 @@ public class MenuManager : MonoBehaviour
       }
       if( !PlayerPrefs.HasKey( "ScoreLimit" ) )
       {
-        PlayerPrefs.SetInt( "ScoreLimit", 500000 );
+        PlayerPrefs.SetInt( "ScoreLimit", 50000 );
         saveThis = true;
       }
       if( !PlayerPrefs.HasKey( "NumberOfBalls" ) )

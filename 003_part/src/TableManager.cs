@@ -19,7 +19,7 @@ public class TableManager : MonoBehaviour {
 	public Player[] players;
 	
 	public int playersNumber = 1;
-	public int scoreLimit = 500000;
+	public int scoreLimit = 50000;
 	
 	public int numberOfBalls = 3;
 	public int ballsOnTable = 1;
@@ -213,6 +213,7 @@ public class TableManager : MonoBehaviour {
 		GameObject[] cowboys = GameObject.FindGameObjectsWithTag("Triangle");
 		for(var i = 0; i < cowboys.Length; i++) {
 			((Triangle)cowboys[i].GetComponent(typeof(Triangle))).ResetRotation();
+			((Triangle)cowboys[i].GetComponent(typeof(Triangle))).baseVolume = UnityBuiltins.parseFloat(GameMusic.instance.soundVolume) / 70.0f;
 			cowboys[i].hingeJoint.useMotor = false;
 			
 			var motor = cowboys[i].hingeJoint.motor;
@@ -317,6 +318,7 @@ public class TableManager : MonoBehaviour {
 			popup.gameObject.SetActive(true);
 			popup.transform.position = position;
 			popup.transform.rotation = rotation;
+			activePopups++;
 
 		} else {
 			
@@ -340,7 +342,7 @@ public class TableManager : MonoBehaviour {
 	public void AddPoints(int value, Player player) {
 		if(playersNumber == 1) {
 			players[0].AddPoints(value);
-		} else {
+		} else if(!isGameOver) {
 			for(var i = 0; i < players.Length; i++) {
 				if(players[i] == player) continue;
 				players[i].AddPoints(value);

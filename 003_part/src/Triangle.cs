@@ -68,7 +68,7 @@ public class Triangle : MonoBehaviour
             //Positive points only
             float points = Mathf.Abs (hingeJoint.velocity) * Time.deltaTime;
             pointsCache += points;
-            tableManager.AddPoints ((int)points, player);
+            tableManager.AddPoints ((int)pointsCache - (int)(pointsCache - points), player);
         }
     }
 
