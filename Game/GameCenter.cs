@@ -15,7 +15,7 @@ public class GameCenter : MonoBehaviour
 			GameCenter.instance = this;
 	}
 	
-	public virtual void GameCenterLogin (CompilerGenerated.r onSuccess, CompilerGenerated.r onError )
+	public virtual void GameCenterLogin (System.Action onSuccess, System.Action onError )
 	{
 		Social.localUser.Authenticate(delegate(bool success)
 		{

@@ -1,1 +1,0 @@
-namespace CompilerGenerated { public delegate void r(); }
