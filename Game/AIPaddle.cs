@@ -9,8 +9,6 @@ public class AIPaddle : MonoBehaviour
 
 	private bool ballInRange;
 
-	public AIPaddle () {}
-
 	public virtual void OnTriggerEnter ( Collider collider  )
 	{
 		if (!this.paddle.aiPaddle) return;
@@ -42,6 +40,4 @@ public class AIPaddle : MonoBehaviour
 		if (this.ballInRange)
 			this.StartCoroutine(this.PressPaddle(0));
 	}
-
-	public virtual void Main () {}
 }

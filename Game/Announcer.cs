@@ -8,8 +8,6 @@ public class Announcer : MonoBehaviour
 	private TextMesh announcementText;
 	public AudioClip[] voiceSounds;
 		
-	public Announcer () {}
-
 	public virtual void Start () 
 	{
 		if (Announcer.instance) 
@@ -69,6 +67,4 @@ public class Announcer : MonoBehaviour
 		this.announcementText.color = TableManager.instance.targetColor;
 		this.announcementText.text = text;
 	}
-
-	public virtual void Main () {}
 }

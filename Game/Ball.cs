@@ -213,6 +213,4 @@ public class Ball : MonoBehaviour
 	{
 		this.tableManager.AddPoints(value, player);
 	}
-
-	public virtual void Main () {}
 }

@@ -5,8 +5,6 @@ public class BottomBound : MonoBehaviour
 {
 	public Player player;
 
-	public BottomBound () {}
-
 	public virtual void OnCollisionEnter ( Collision collision  ) 
 	{
 		Ball ball = ((Ball)(collision.gameObject.GetComponent(typeof(Ball))) as Ball);
@@ -43,6 +41,4 @@ public class BottomBound : MonoBehaviour
 				Announcer.instance.Announce("", Voice.GameOver);
 		}
 	}
-
-	public virtual void Main () {}
 }

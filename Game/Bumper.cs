@@ -307,6 +307,4 @@ public class Bumper : MonoBehaviour
 		
 		this.blockTrigger = false;
 	}
-
-	public virtual void Main () {}
 }

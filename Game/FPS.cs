@@ -43,6 +43,4 @@ public class FPS : MonoBehaviour
 		GUI.color = Color.white;
 		GUI.Label(new Rect(10f, Screen.height - 64, 100f, 64), "FPS: " + this.fps);
 	}
-
-	public virtual void Main () {}
 }

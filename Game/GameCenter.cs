@@ -5,8 +5,6 @@ public class GameCenter : MonoBehaviour
 {
 	[System.NonSerialized] public static GameCenter instance;
 
-	public GameCenter () {}
-
 	public virtual void Start () 
 	{
 		if (GameCenter.instance) 
@@ -67,6 +65,4 @@ public class GameCenter : MonoBehaviour
 			}, null);
 
 	}
-
-	public virtual void Main () {}
 }
