@@ -15,10 +15,10 @@ public class Announcer : MonoBehaviour
 		else
 		{
 			Announcer.instance = this;
-			this.announcementText = ((TextMesh)(this.GetComponent(typeof(TextMesh))) as TextMesh);
+			this.announcementText = (TextMesh)this.GetComponent(typeof(TextMesh));
 			this.renderer.enabled = false;
 
-			this.audio.volume = (float)(UnityScript.Lang.UnityBuiltins.parseFloat(GameMusic.instance.soundVolume)) / 10f;
+			this.audio.volume = UnityScript.Lang.UnityBuiltins.parseFloat(GameMusic.instance.soundVolume) / 10f;
 		}
 	}
 
@@ -29,12 +29,11 @@ public class Announcer : MonoBehaviour
 			this.transform.position = Vector3.Lerp(this.transform.position, Camera.main.transform.position - (Vector3.forward * 5), 
 													Time.deltaTime);
 
-			float a = this.announcementText.color.a - (Time.deltaTime / 2f);
 			Color color = this.announcementText.color;
-			color.a = a;
+			color.a -= Time.deltaTime / 2f;
 			this.announcementText.color = color;
 
-			if (!(this.announcementText.color.a > 0.05f))
+			if (this.announcementText.color.a <= 0.05f)
 			{
 				color = this.announcementText.color;
 				color.a = 0f;

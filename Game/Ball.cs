@@ -37,8 +37,8 @@ public class Ball : MonoBehaviour
 		
 		this.SetColor(this.tableManager.GetColorForPosition(this.transform.position));
 
-		this.haloLight = ((Light)(this.transform.Find("Halo").GetComponent(typeof(Light))) as Light);
-		this.trailRenderer = ((TrailRenderer)(this.GetComponent(typeof(TrailRenderer))) as TrailRenderer);
+		this.haloLight = (Light)this.transform.Find("Halo").GetComponent(typeof(Light));
+		this.trailRenderer = (TrailRenderer)this.GetComponent(typeof(TrailRenderer));
 
 		if (this.tableManager.ballsOnTable == 1)
 		{
@@ -46,7 +46,7 @@ public class Ball : MonoBehaviour
 			this.transform.position = this.tableManager.ballSpawnPoint;
 		}
 
-		this.audio.volume = (float)(UnityScript.Lang.UnityBuiltins.parseFloat(GameMusic.instance.soundVolume)) / 10f;
+		this.audio.volume = UnityScript.Lang.UnityBuiltins.parseFloat(GameMusic.instance.soundVolume) / 10f;
 	}
 
 	public virtual void Update () 
@@ -63,7 +63,7 @@ public class Ball : MonoBehaviour
 
 			this.ultraBallTimer -= Time.deltaTime;
 		}
-		else if (this.ultraBall && !(this.ultraBallTimer > 0))
+		else if (this.ultraBall && this.ultraBallTimer <= 0)
 			this.SetUltraBall(0f);
 
 
@@ -112,7 +112,7 @@ public class Ball : MonoBehaviour
 
 		for (int i = 0; i < bumpers.Length; i++)
 		{
-			b = ((Bumper)(bumpers[i].GetComponent(typeof(Bumper))) as Bumper);
+			b = (Bumper)bumpers[i].GetComponent(typeof(Bumper));
 			b.ToggleTrigger(false);
 		}
 		

@@ -7,7 +7,7 @@ public class BottomBound : MonoBehaviour
 
 	public virtual void OnCollisionEnter ( Collision collision  ) 
 	{
-		Ball ball = ((Ball)(collision.gameObject.GetComponent(typeof(Ball))) as Ball);
+		Ball ball = (Ball)collision.gameObject.GetComponent(typeof(Ball));
 
 		if (!ball.nullBall && !ball.ultraBall && TableManager.instance.ballsOnTable == 1)
 			this.LoseBall();

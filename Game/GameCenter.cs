@@ -44,25 +44,12 @@ public class GameCenter : MonoBehaviour
 
 	}
 
-	public virtual void reportScore ( object leaderboardID , object score  )
+	public virtual void reportScore ( string leaderboardID , long score  )
 	{
 		if (Social.localUser.authenticated)
-		{
-			long scoreValue = Boo.Lang.Runtime.RuntimeServices.UnboxInt64(score);
-			object boardId = leaderboardID;
-			if (!(boardId is string))
-				boardId = Boo.Lang.Runtime.RuntimeServices.Coerce(boardId, typeof(string));
-			Social.ReportScore(scoreValue, (string)boardId, null);
-		}
+			Social.ReportScore(score, leaderboardID, null);
 		else
-			GameCenterLogin(delegate()
-			{
-				long scoreValue = Boo.Lang.Runtime.RuntimeServices.UnboxInt64(score);
-				object boardId = leaderboardID;
-				if (!(boardId is string))
-					boardId = Boo.Lang.Runtime.RuntimeServices.Coerce(boardId, typeof(string));
-				Social.ReportScore(scoreValue, (string)boardId, null);
-			}, null);
+			GameCenterLogin(delegate() { Social.ReportScore(score, leaderboardID, null); }, null);
 
 	}
 }

@@ -74,7 +74,7 @@ public class MenuGroup : MonoBehaviour
         option.transform.position = new Vector3( 44, option.transform.position.y, option.transform.position.z);
       }
 
-      float x = ((MenuOption)option.GetComponent( typeof(MenuOption) )).activeX == System.Single.NegativeInfinity ? -6 : ((MenuOption)option.GetComponent( typeof(MenuOption) )).activeX;
+      float x = ((MenuOption)option.GetComponent( typeof(MenuOption) )).activeX == float.NegativeInfinity ? -6 : ((MenuOption)option.GetComponent( typeof(MenuOption) )).activeX;
       iTween.MoveTo( option.gameObject, iTween.Hash( "x", x, 
         "time", 1f - delay, 
         "delay", delay,

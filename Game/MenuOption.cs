@@ -11,7 +11,7 @@ public class MenuOption : MonoBehaviour
 	public MenuAction menuAction;
 	public MenuGroup childGroup;
 	private int colorIndex;
-	private object human;
+	private bool human;
 	private int scoreLimit;
 	private int numberOfBalls;
 	private bool randomizeTable;
@@ -28,23 +28,21 @@ public class MenuOption : MonoBehaviour
 
 	public virtual void Start()
 	{
-		menuGroup = ((MenuGroup) ((Component) this.transform.parent).GetComponent(typeof(MenuGroup)));
+		menuGroup = (MenuGroup) this.transform.parent.GetComponent(typeof(MenuGroup));
 		switch (menuAction)
 		{
 		case MenuAction.MusicVolume:
-			int musicVolume = GameMusic.instance.musicVolume;
-			((TextMesh) GetComponent(typeof(TextMesh))).text = ("Music: " + musicVolume);
+			((TextMesh) GetComponent(typeof(TextMesh))).text = ("Music: " + GameMusic.instance.musicVolume);
 			break;
 		case MenuAction.SoundVolume:
-			int soundVolume = GameMusic.instance.soundVolume;
-			((TextMesh) GetComponent(typeof(TextMesh))).text = ("Sound: " + soundVolume);
+			((TextMesh) GetComponent(typeof(TextMesh))).text = ("Sound: " + GameMusic.instance.soundVolume);
 			break;
 		case MenuAction.Player1Human:
 			Color color = ((TextMesh) GetComponent(typeof(TextMesh))).color;
 			color.a = 0.2f;
 			((TextMesh) GetComponent(typeof(TextMesh))).color = color;
 			human = true;
-			if (System.Boolean.Parse(human.ToString()))
+			if (human)
 			{
 				((TextMesh) GetComponent(typeof(TextMesh))).text = "Plr 1: Human";
 			}
@@ -58,7 +56,7 @@ public class MenuOption : MonoBehaviour
 			color2.a = 0.2f;
 			((TextMesh) GetComponent(typeof(TextMesh))).color = color2;
 			human = false;
-			if (System.Boolean.Parse(human.ToString()))
+			if (human)
 			{
 				((TextMesh) GetComponent(typeof(TextMesh))).text = "Plr 2: Human";
 			}
@@ -142,12 +140,12 @@ public class MenuOption : MonoBehaviour
 
 	public virtual void Hide()
 	{
-		((Renderer) this.renderer).enabled = false;
+		this.renderer.enabled = false;
 	}
 
 	public virtual void Show()
 	{
-		((Renderer) this.renderer).enabled = true;
+		this.renderer.enabled = true;
 	}
 
 	public virtual IEnumerator SelectOption()
@@ -157,7 +155,7 @@ public class MenuOption : MonoBehaviour
 		{
 			MenuManager.instance.PlaySound();
 		}
-		if ((bool) childGroup)
+		if (childGroup)
 		{
 			menuGroup.SlideLeft();
 			childGroup.SlideCenter();
@@ -172,17 +170,13 @@ public class MenuOption : MonoBehaviour
 		case MenuAction.PlayClassic:
 			PlayerPrefsX.SetBool("Player1Human", true);
 			PlayerPrefs.Save();
-			if ((bool) adBanner)
+			if (adBanner)
 			{
 				UnityEngine.Object.Destroy(adBanner);
 			}
 			menuGroup.SlideLeft();
 			yield return new WaitForSeconds(1);
-			GameObject musicObject = GameMusic.instance.gameObject;
-			Boo.Lang.Hash args = new Boo.Lang.Hash();
-			((Hashtable) args).Add("volume", 0f);
-			((Hashtable) args).Add("time", 1f);
-			iTween.AudioTo(musicObject, (Hashtable) args);
+			iTween.AudioTo(GameMusic.instance.gameObject, new Boo.Lang.Hash {{"volume", 0f}, {"time", 1f}});
 			iTween.FadeTo(MenuManager.instance.loadingScreen.gameObject, 1f, 1f);
 			yield return new WaitForSeconds(1);
 			Application.LoadLevel("TableSolo");
@@ -190,17 +184,13 @@ public class MenuOption : MonoBehaviour
 		case MenuAction.DemoClassic:
 			PlayerPrefsX.SetBool("Player1Human", false);
 			PlayerPrefs.Save();
-			if ((bool) adBanner)
+			if (adBanner)
 			{
 				UnityEngine.Object.Destroy(adBanner);
 			}
 			menuGroup.SlideLeft();
 			yield return new WaitForSeconds(1);
-			GameObject musicObject2 = GameMusic.instance.gameObject;
-			Boo.Lang.Hash args2 = new Boo.Lang.Hash();
-			((Hashtable) args2).Add("volume", 0f);
-			((Hashtable) args2).Add("time", 1f);
-			iTween.AudioTo(musicObject2, (Hashtable) args2);
+			iTween.AudioTo(GameMusic.instance.gameObject, new Boo.Lang.Hash {{"volume", 0f}, {"time", 1f}});
 			iTween.FadeTo(MenuManager.instance.loadingScreen.gameObject, 1f, 1f);
 			yield return new WaitForSeconds(1);
 			Application.LoadLevel("TableSolo");
@@ -209,17 +199,13 @@ public class MenuOption : MonoBehaviour
 			PlayerPrefsX.SetColor("Player1Color", MenuManager.instance.GetPlayerColor(1));
 			PlayerPrefsX.SetColor("Player2Color", MenuManager.instance.GetPlayerColor(2));
 			PlayerPrefs.Save();
-			if ((bool) adBanner)
+			if (adBanner)
 			{
 				UnityEngine.Object.Destroy(adBanner);
 			}
 			menuGroup.SlideLeft();
 			yield return new WaitForSeconds(1);
-			GameObject musicObject3 = GameMusic.instance.gameObject;
-			Boo.Lang.Hash args3 = new Boo.Lang.Hash();
-			((Hashtable) args3).Add("volume", 0f);
-			((Hashtable) args3).Add("time", 1f);
-			iTween.AudioTo(musicObject3, (Hashtable) args3);
+			iTween.AudioTo(GameMusic.instance.gameObject, new Boo.Lang.Hash {{"volume", 0f}, {"time", 1f}});
 			Debug.Log("Load Duel");
 			iTween.FadeTo(MenuManager.instance.loadingScreen.gameObject, 1f, 1f);
 			yield return new WaitForSeconds(1);

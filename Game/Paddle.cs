@@ -22,40 +22,33 @@ public class Paddle : MonoBehaviour
 		pressedPosition = 45f;
 		paddleStrength = 10f;
 		paddleDamper = 1f;
-		JointSpring jointSpring;
-		jointSpring = default(JointSpring);
-		spring = jointSpring;
+		spring = default(JointSpring);
 		targetColor = Color.white;
 		shouldPlaySound = true;
 	}
 
 	public virtual void Start()
 	{
-		Color color2 = ((Renderer) this.renderer).material.color = TableManager.instance.GetColorForPosition(((Transform) this.transform).position, player);
-		targetColor = color2;
-		((HingeJoint) this.hingeJoint).useSpring = true;
+		targetColor = this.renderer.material.color = TableManager.instance.GetColorForPosition(this.transform.position, player);
+		this.hingeJoint.useSpring = true;
 		spring.spring = paddleStrength;
 		spring.damper = paddleDamper;
-		((HingeJoint) this.hingeJoint).useLimits = true;
-		float num2 = restPosition;
-		JointLimits jointLimits = ((HingeJoint) this.hingeJoint).limits;
-		jointLimits.min = num2;
-		((HingeJoint) this.hingeJoint).limits = jointLimits;
-		float num6 = pressedPosition;
-		JointLimits jointLimits4 = ((HingeJoint) this.hingeJoint).limits;
-		jointLimits4.max = num6;
-		((HingeJoint) this.hingeJoint).limits = jointLimits4;
-		((AudioSource) this.audio).volume = UnityBuiltins.parseFloat(GameMusic.instance.soundVolume) / 10f;
+		this.hingeJoint.useLimits = true;
+		JointLimits jointLimits = this.hingeJoint.limits;
+		jointLimits.min = restPosition;
+		jointLimits.max = pressedPosition;
+		this.hingeJoint.limits = jointLimits;
+		this.audio.volume = UnityBuiltins.parseFloat(GameMusic.instance.soundVolume) / 10f;
 	}
 
 	public virtual void Update()
 	{
-		((HingeJoint) this.hingeJoint).spring = spring;
+		this.hingeJoint.spring = spring;
 		if (isPressed || fullPress)
 		{
 			if (shouldPlaySound)
 			{
-				((AudioSource) this.audio).Play();
+				this.audio.Play();
 				shouldPlaySound = false;
 			}
 			spring.targetPosition = pressedPosition;
@@ -65,7 +58,7 @@ public class Paddle : MonoBehaviour
 			shouldPlaySound = true;
 			spring.targetPosition = restPosition;
 		}
-		if (fullPress && !(Mathf.Abs(((HingeJoint) this.hingeJoint).angle) + 2f <= Mathf.Abs(pressedPosition)))
+		if (fullPress && Mathf.Abs(this.hingeJoint.angle) + 2f > Mathf.Abs(pressedPosition))
 		{
 			fullPress = false;
 		}

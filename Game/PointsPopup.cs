@@ -12,9 +12,8 @@ public class PointsPopup : MonoBehaviour {
 	
 	public void Update () {
 		if (textMesh.color.a > 0) {
-			float a = textMesh.color.a - Time.deltaTime/2;
 			Color c = textMesh.color;
-			c.a = a;
+			c.a -= Time.deltaTime/2;
 			textMesh.color = c;
 		}
 		transform.position = Vector3.Lerp(transform.position,tableManager.transform.position,Time.deltaTime);
