@@ -40,19 +40,19 @@ public class Bumper : MonoBehaviour
 	{
 		this.tableManager = TableManager.instance;
 
-		if ((bool)this.player)
+		if (this.player)
 			this.glowColor = this.tableManager.GetColorForPosition(this.transform.position, this.player);
 		else
 			this.glowColor = this.tableManager.GetColorForPosition(this.transform.position);
 
-		this.particles = ((ParticleSystem)(this.transform.Find("Particles").GetComponent(typeof(ParticleSystem))) as ParticleSystem);
+		this.particles = (ParticleSystem)this.transform.Find("Particles").GetComponent(typeof(ParticleSystem));
 		this.particles.startColor = this.glowColor;
 
 		this.renderer.material.color = this.glowColor;
 
 		this.fadeMinStep = this.tableManager.fadeMinStep;
 
-		this.audio.volume = (float)(UnityScript.Lang.UnityBuiltins.parseFloat(GameMusic.instance.soundVolume)) / 10f;
+		this.audio.volume = UnityScript.Lang.UnityBuiltins.parseFloat(GameMusic.instance.soundVolume) / 10f;
 	}
 
 	public virtual void Update () 
@@ -78,7 +78,7 @@ public class Bumper : MonoBehaviour
 
 		this.audio.Play();
 
-		Ball ball = ((Ball)(collider.GetComponent(typeof(Ball))) as Ball);
+		Ball ball = (Ball)collider.GetComponent(typeof(Ball));
 
 		if (this.trigger) 
 		{
@@ -115,7 +115,7 @@ public class Bumper : MonoBehaviour
 
 					while (this.tableManager.ballsOnTable < 3) 
 					{
-						Ball clone = ((Ball)UnityEngine.Object.Instantiate(ball, ball.transform.position, ball.transform.rotation) as Ball);
+						Ball clone = (Ball)UnityEngine.Object.Instantiate(ball, ball.transform.position, ball.transform.rotation);
 						clone.rigidbody.isKinematic = false;
 						this.tableManager.ballsOnTable++;
 					}
@@ -125,9 +125,9 @@ public class Bumper : MonoBehaviour
 				else if (this.powerUp == Powerup.LaunchBall && this.gate) 
 				{
 					Announcer.instance.Announce("Launch Pad Ready", Voice.LaunchPadReady);
-					Vector3 vector3 = this.gate.position;
-					vector3.y = -5f;
-					iTween.MoveTo(this.gate.gameObject, new Hashtable{{"position", vector3}, {"easeType", "easeInOutSine"}, {"time", 3f}});
+					Vector3 gatePosition = this.gate.position;
+					gatePosition.y = -5f;
+					iTween.MoveTo(this.gate.gameObject, new Hashtable{{"position", gatePosition}, {"easeType", "easeInOutSine"}, {"time", 3f}});
 				}
 				else if (this.powerUp == Powerup.ExtraPoints) 
 				{
@@ -187,7 +187,7 @@ public class Bumper : MonoBehaviour
 		this.particles.Play();
 		this.audio.Play();
 
-		Ball ball = ((Ball)(collision.gameObject.GetComponent(typeof(Ball))) as Ball);
+		Ball ball = (Ball)collision.gameObject.GetComponent(typeof(Ball));
 
 		if (this.trigger) 
 		{
@@ -224,7 +224,7 @@ public class Bumper : MonoBehaviour
 
 					while (this.tableManager.ballsOnTable < 3) 
 					{
-						Ball clone = ((Ball)UnityEngine.Object.Instantiate(ball, ball.transform.position, ball.transform.rotation) as Ball);
+						Ball clone = (Ball)UnityEngine.Object.Instantiate(ball, ball.transform.position, ball.transform.rotation);
 						clone.rigidbody.isKinematic = false;
 						this.tableManager.ballsOnTable++;
 					}
@@ -234,9 +234,9 @@ public class Bumper : MonoBehaviour
 				else if (this.powerUp == Powerup.LaunchBall && this.gate) 
 				{
 					Announcer.instance.Announce("Launch Pad Ready", Voice.LaunchPadReady);
-					Vector3 vector3 = this.gate.position;
-					vector3.y = -5f;
-					iTween.MoveTo(this.gate.gameObject, new Hashtable{{"position", vector3}, {"easeType", "easeInOutSine"}, {"time", 3.0f}});
+					Vector3 gatePosition = this.gate.position;
+					gatePosition.y = -5f;
+					iTween.MoveTo(this.gate.gameObject, new Hashtable{{"position", gatePosition}, {"easeType", "easeInOutSine"}, {"time", 3.0f}});
 				}
 				else if (this.powerUp == Powerup.ExtraPoints) 
 				{

@@ -28,8 +28,8 @@ public class HalfSaucer : MonoBehaviour
   public AudioClip normalSound;
   public AudioClip chargedSound;
 
-  private Transform fullSaucer1;
-  private Transform fullSaucer2;
+  private Transform halfSaucer1;
+  private Transform halfSaucer2;
 
   private bool fullyCharged = false;
   private bool fadeOut = true;
@@ -45,8 +45,8 @@ public class HalfSaucer : MonoBehaviour
     else
       glowColor = tableManager.GetColorForPosition( transform.position );
 
-    fullSaucer1 = transform.Find( "HalfSaucer1" ).transform;
-    fullSaucer2 = transform.Find( "HalfSaucer2" ).transform;
+    halfSaucer1 = transform.Find( "HalfSaucer1" );
+    halfSaucer2 = transform.Find( "HalfSaucer2" );
 
     particles = (ParticleSystem)transform.Find( "Particles" ).GetComponent( typeof(ParticleSystem) );
     particles.startColor = glowColor;
@@ -55,8 +55,8 @@ public class HalfSaucer : MonoBehaviour
     baseStrength = springStrength;
 
     renderer.material.color = glowColor;
-    fullSaucer1.renderer.material.color = Color.black;
-    fullSaucer2.renderer.material.color = Color.black;
+    halfSaucer1.renderer.material.color = Color.black;
+    halfSaucer2.renderer.material.color = Color.black;
 
     audio.volume = GameMusic.instance.soundVolume/10f;
 
@@ -95,56 +95,50 @@ public class HalfSaucer : MonoBehaviour
     // gives 270 degrees and 0.75 gives 90.
     if( progress < 0.5f )
     {
-      int angle = 0;
-      Quaternion ang = fullSaucer1.rotation;
-      Vector3 euler = ang.eulerAngles;
-      euler.y = angle;
-      ang.eulerAngles = euler;
-      fullSaucer1.rotation = ang;
-      fullSaucer2.renderer.material.color = Color.black;
+      Quaternion rotation = halfSaucer1.rotation;
+      Vector3 euler = rotation.eulerAngles;
+      euler.y = 0;
+      rotation.eulerAngles = euler;
+      halfSaucer1.rotation = rotation;
+      halfSaucer2.renderer.material.color = Color.black;
 
-      float angle2 = 180 + 180*(progress*2);
-      Quaternion ang2 = fullSaucer2.rotation;
-      Vector3 euler2 = ang2.eulerAngles;
-      euler2.y = angle2;
-      ang2.eulerAngles = euler2;
-      fullSaucer2.rotation = ang2;
+      Quaternion rotation2 = halfSaucer2.rotation;
+      Vector3 euler2 = rotation2.eulerAngles;
+      euler2.y = 180 + 180*(progress*2);
+      rotation2.eulerAngles = euler2;
+      halfSaucer2.rotation = rotation2;
     }
     else
     {
-      int angle = 180;
-      Quaternion ang = fullSaucer2.rotation;
-      Vector3 euler = ang.eulerAngles;
-      euler.y = angle;
-      ang.eulerAngles = euler;
-      fullSaucer2.rotation = ang;
-      fullSaucer2.renderer.material.color = glowColor;
+      Quaternion rotation = halfSaucer2.rotation;
+      Vector3 euler = rotation.eulerAngles;
+      euler.y = 180;
+      rotation.eulerAngles = euler;
+      halfSaucer2.rotation = rotation;
+      halfSaucer2.renderer.material.color = glowColor;
 
-      float angle2 = 180*(progress*2) - 180;
-      Quaternion ang2 = fullSaucer1.rotation;
-      Vector3 euler2 = ang2.eulerAngles;
-      euler2.y = angle2;
-      ang2.eulerAngles = euler2;
-      fullSaucer1.rotation = ang2;
+      Quaternion rotation2 = halfSaucer1.rotation;
+      Vector3 euler2 = rotation2.eulerAngles;
+      euler2.y = 180*(progress*2) - 180;
+      rotation2.eulerAngles = euler2;
+      halfSaucer1.rotation = rotation2;
     }
 
     if( progress == 0 )
     {
-      int angle3 = 0;
-      Quaternion ang3 = fullSaucer1.rotation;
-      Vector3 euler3 = ang3.eulerAngles;
-      euler3.y = angle3;
-      ang3.eulerAngles = euler3;
-      fullSaucer1.rotation = ang3;
-      fullSaucer1.renderer.material.color = Color.black;
+      Quaternion rotation3 = halfSaucer1.rotation;
+      Vector3 euler3 = rotation3.eulerAngles;
+      euler3.y = 0;
+      rotation3.eulerAngles = euler3;
+      halfSaucer1.rotation = rotation3;
+      halfSaucer1.renderer.material.color = Color.black;
 
-      int angle4 = 180;
-      Quaternion ang4 = fullSaucer2.rotation;
-      Vector3 euler4 = ang4.eulerAngles;
-      euler4.y = angle4;
-      ang4.eulerAngles = euler4;
-      fullSaucer2.rotation = ang4;
-      fullSaucer2.renderer.material.color = Color.black;
+      Quaternion rotation4 = halfSaucer2.rotation;
+      Vector3 euler4 = rotation4.eulerAngles;
+      euler4.y = 180;
+      rotation4.eulerAngles = euler4;
+      halfSaucer2.rotation = rotation4;
+      halfSaucer2.renderer.material.color = Color.black;
     }
   }
 
@@ -208,9 +202,9 @@ public class HalfSaucer : MonoBehaviour
 
       // The last argument is true only for bumpers owned by the player with id 0.
       if( player && player.id == 0 )
-        tableManager.ShowPointsPopup( collision.transform.position, glowColor, ""+pts.ToString( "#,##0" ), true );
+        tableManager.ShowPointsPopup( collision.transform.position, glowColor, pts.ToString( "#,##0" ), true );
       else
-        tableManager.ShowPointsPopup( collision.transform.position, glowColor, ""+pts.ToString( "#,##0" ), false );
+        tableManager.ShowPointsPopup( collision.transform.position, glowColor, pts.ToString( "#,##0" ), false );
     }
 
     // Every ball hit raises the music modifier, scoring or not, and GameMusic decays it again over

@@ -218,11 +218,7 @@ public class TableManager : MonoBehaviour {
 			
 			var motor = cowboys[i].hingeJoint.motor;
 			motor.freeSpin = true;
-			cowboys[i].hingeJoint.motor = motor;
-			motor = cowboys[i].hingeJoint.motor;
 			motor.targetVelocity = 0;
-			cowboys[i].hingeJoint.motor = motor;
-			motor = cowboys[i].hingeJoint.motor;
 			motor.force = 0;
 			cowboys[i].hingeJoint.motor = motor;
 		}
@@ -286,13 +282,13 @@ public class TableManager : MonoBehaviour {
 		
 		if(playersNumber == 1) {
 		
-			var sineValue = (position.x - _minX) / (_maxX - _minX);
-			var cosValue = (position.z - _minZ) / (_maxZ - _minZ);
+			var xFraction = (position.x - _minX) / (_maxX - _minX);
+			var zFraction = (position.z - _minZ) / (_maxZ - _minZ);
 			
-			var c0 = Color.Lerp(tablePalette[2], tablePalette[3], sineValue);
-			var c1 = Color.Lerp(tablePalette[0], tablePalette[1], sineValue);
+			var c0 = Color.Lerp(tablePalette[2], tablePalette[3], xFraction);
+			var c1 = Color.Lerp(tablePalette[0], tablePalette[1], xFraction);
 			
-			returnColor = Color.Lerp(c0, c1, cosValue);
+			returnColor = Color.Lerp(c0, c1, zFraction);
 		} else {
 			//multi player color
 			if(!player) returnColor = position.z > 0 ? tablePalette[2] : position.z < 0 ? tablePalette[1] : Color.Lerp(tablePalette[1], tablePalette[2], 0.5f);
@@ -314,7 +310,7 @@ public class TableManager : MonoBehaviour {
 		
 		if(unusedPopups.length > 0) {
 
-			popup = (PointsPopup)unusedPopups.Pop() as PointsPopup;
+			popup = (PointsPopup)unusedPopups.Pop();
 			popup.gameObject.SetActive(true);
 			popup.transform.position = position;
 			popup.transform.rotation = rotation;
@@ -423,11 +419,7 @@ public class TableManager : MonoBehaviour {
 			cowboys[i].hingeJoint.useMotor = true;
 			var motor = cowboys[i].hingeJoint.motor;
 			motor.freeSpin = false;
-			cowboys[i].hingeJoint.motor = motor;
-			motor = cowboys[i].hingeJoint.motor;
 			motor.targetVelocity = 0;
-			cowboys[i].hingeJoint.motor = motor;
-			motor = cowboys[i].hingeJoint.motor;
 			motor.force = 1000;
 			cowboys[i].hingeJoint.motor = motor;
 		}
@@ -438,7 +430,7 @@ public class TableManager : MonoBehaviour {
 		if(playersNumber > 1) {
 			//find winner message
 			
-			var winner = (Player)null;
+			Player winner = null;
 			var winnerScore = -1;
 			
 			for(var i = 0; i < players.Length; i++) {

@@ -15,7 +15,7 @@ public class Triangle : MonoBehaviour
     private float fadeMinStep;
     private TableManager tableManager;
     private float spin;
-    private int mod;
+    private int direction;
     private float pointsCache = 0f;
     public float baseVolume;
 
@@ -47,13 +47,13 @@ public class Triangle : MonoBehaviour
         }
 
         spin = Mathf.Abs (hingeJoint.velocity) / 200;
-        mod = hingeJoint.velocity < 0 == true ? -1 : 1;
+        direction = hingeJoint.velocity < 0 ? -1 : 1;
 
         if (spin > 0 && !audio.isPlaying) {
             audio.Play ();
         }
 
-        audio.pitch = spin * 3 * mod;
+        audio.pitch = spin * 3 * direction;
         audio.volume = baseVolume * spin;
 
         if (spin > fadeMinStep) {
